@@ -1,0 +1,1 @@
+public enum DeathType { melee, accident, fire, Explode }

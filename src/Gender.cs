@@ -1,0 +1,1 @@
+public enum Gender { Male, Female }
