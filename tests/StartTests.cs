@@ -21,6 +21,9 @@ public class StartTests
 		Assert.Contains("GamePlay.LevelCompleted", Host.Log);
 		Assert.Equal(200, PlayerPrefs.GetInt("coins"));
 		Assert.Equal("200", GamePlay.gameplay.levelup.transform.Find("Coins").GetComponent<Text>().text);
+		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
+		Assert.Equal(2, PlayerPrefs.GetInt("Level1Stars"));
+		Assert.Equal(0, PlayerPrefs.GetInt("NextLevel"));
 		Assert.Equal("LevelSelection", SceneManager.GetActiveScene().name);
 	}
 }
