@@ -280,8 +280,11 @@ namespace UnityEngine
 			get
 			{
 				foreach (GameObject gameObject in Host.objects)
-					if (gameObject && gameObject.activeInHierarchy && gameObject.tag == "MainCamera" && gameObject.GetComponent<Camera>())
-						return gameObject.GetComponent<Camera>();
+				{
+					Camera camera = gameObject.GetComponent<Camera>();
+					if (camera && gameObject.activeInHierarchy && gameObject.tag == "MainCamera")
+						return camera;
+				}
 				return null;
 			}
 		}

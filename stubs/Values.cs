@@ -54,11 +54,6 @@ namespace UnityEngine
 		{
 			return From(a.Numerics * d);
 		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Quaternion
