@@ -340,33 +340,33 @@ public class GamePlay : MonoBehaviour
             }
 
         // Per-level win checks. The levelcompleted flag makes each win fire a single time. The
-        // counts use ==, so a count that jumps past the target would not trigger.
+        // counts use >=, so kills reported in the same frame cannot jump past the target.
         switch (currentLevel)
         {
             case 1:
 
-                if (!levelcompleted && EnemyKilledCount == 1)
+                if (!levelcompleted && EnemyKilledCount >= 1)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
                 }
                 break;
             case 2:
-                if (!levelcompleted && EnemyKilledCount == 3)
+                if (!levelcompleted && EnemyKilledCount >= 3)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
                 }
                 break;
             case 3:
-                if (!levelcompleted && EnemyKilledCount == 3)
+                if (!levelcompleted && EnemyKilledCount >= 3)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
                 }
                 break;
             case 4:
-                if (!levelcompleted && EnemyKilledCount == 4)
+                if (!levelcompleted && EnemyKilledCount >= 4)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
@@ -375,7 +375,7 @@ public class GamePlay : MonoBehaviour
             case 5:
                 // After 3 kills the finish point appears 3 seconds later; reaching it wins the
                 // level.
-                if (EnemyKilledCount==3&&!finishPoint_5_1.activeSelf && !levelcompleted && !coroutineIsRunning)
+                if (EnemyKilledCount>=3&&!finishPoint_5_1.activeSelf && !levelcompleted && !coroutineIsRunning)
                     StartCoroutine(AcitvateFinishPoint(finishPoint_5_1));
                 // FinishPointDestination.reached is static, so it is cleared here to keep it from
                 // firing again.
@@ -397,21 +397,21 @@ public class GamePlay : MonoBehaviour
                 }
                 break;
             case 7:
-                if (!levelcompleted && EnemyKilledCount == 4)
+                if (!levelcompleted && EnemyKilledCount >= 4)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
                 }
                 break;
             case 8:
-                if (!levelcompleted && EnemyKilledCount == 5)
+                if (!levelcompleted && EnemyKilledCount >= 5)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
                 }
                 break;
             case 9:
-                if (EnemyKilledCount == 1 && !finishPoint_9_1.activeSelf && !levelcompleted && !coroutineIsRunning)
+                if (EnemyKilledCount >= 1 && !finishPoint_9_1.activeSelf && !levelcompleted && !coroutineIsRunning)
                     StartCoroutine(AcitvateFinishPoint(finishPoint_9_1));
                 if (FinishPointDestination.reached)
                 {
@@ -423,28 +423,28 @@ public class GamePlay : MonoBehaviour
                 }
                 break;
                 case 10:
-                if (!levelcompleted && EnemyKilledCount == 1)
+                if (!levelcompleted && EnemyKilledCount >= 1)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
                 }
                 break;
             case 11:
-                if (!levelcompleted && EnemyKilledCount == 3)
+                if (!levelcompleted && EnemyKilledCount >= 3)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
                 }
                 break;
             case 12:
-                if (!levelcompleted && EnemyKilledCount == 5)
+                if (!levelcompleted && EnemyKilledCount >= 5)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
                 }
                 break;
             case 13:
-                if (!levelcompleted && EnemyKilledCount == 7)
+                if (!levelcompleted && EnemyKilledCount >= 7)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
@@ -452,7 +452,7 @@ public class GamePlay : MonoBehaviour
                 break;
             case 14:
 
-                if (EnemyKilledCount == 2 && !finishPoint_14_1.activeSelf && !levelcompleted && !coroutineIsRunning)
+                if (EnemyKilledCount >= 2 && !finishPoint_14_1.activeSelf && !levelcompleted && !coroutineIsRunning)
                     StartCoroutine(AcitvateFinishPoint(finishPoint_14_1));
                 if (FinishPointDestination.reached)
                 {
@@ -481,35 +481,35 @@ public class GamePlay : MonoBehaviour
                 }
                 break;
             case 16:
-                if (EnemyKilledCount == 4 && !levelcompleted)
+                if (EnemyKilledCount >= 4 && !levelcompleted)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
                 }
                 break;
             case 17:
-                if (EnemyKilledCount == 1 && !levelcompleted)
+                if (EnemyKilledCount >= 1 && !levelcompleted)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
                 }
                 break;
             case 18:
-                if (EnemyKilledCount == 5 && !levelcompleted)
+                if (EnemyKilledCount >= 5 && !levelcompleted)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
                 }
                 break;
             case 19:
-                if (EnemyKilledCount == 1 && !levelcompleted)
+                if (EnemyKilledCount >= 1 && !levelcompleted)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));
                 }
                 break;
             case 20:
-                if (EnemyKilledCount == 10 && !levelcompleted)
+                if (EnemyKilledCount >= 10 && !levelcompleted)
                 {
                     levelcompleted = true;
                     StartCoroutine(wait(completed, 2.0f));

@@ -37,8 +37,8 @@ public class ScoreSparker : MonoBehaviour {
 			textComponent.text = getScoreText (RecentScoreArray);
 			AudioSource.PlayClipAtPoint (GamePlay.gameplay.ScoreSound, Camera.main.transform.position, 1);
 		} else {
-			// Counts down a fixed amount per frame, so the wait scales with frame rate.
-			counter -= 0.06f;
+			// Counts down in seconds, as the sound length and Delay are.
+			counter -= Time.deltaTime;
 		}
 	}
 

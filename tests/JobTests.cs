@@ -157,6 +157,16 @@ public class JobTests
 	}
 
 	[Fact]
+	public void Kills_TwoInOneFrame_StillCompleteTheLevel()
+	{
+		GamePlay game = Play(10);
+		GamePlay.increaseEnemyKilledCount(DeathType.Explode, "EnemyIntense");
+		GamePlay.increaseEnemyKilledCount(DeathType.Explode, "EnemyIntense");
+		Seconds(2.1f);
+		Assert.True(game.levelup.activeSelf);
+	}
+
+	[Fact]
 	public void FinishPoint_AppearsAfterTheKills_PlayerEnteringItCompletesTheLevel()
 	{
 		GamePlay game = Play(5);
