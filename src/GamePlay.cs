@@ -296,11 +296,11 @@ public class GamePlay : MonoBehaviour
             // Intense TPS shooter.
             if(currentLevel==1 || currentLevel == 2 || currentLevel == 4 || currentLevel == 6 || currentLevel == 8 || currentLevel == 9 || currentLevel == 12||currentLevel==15|| currentLevel == 16)
             {
-               TurnOnInvectorPlayer(Levels[currentLevel-1].transform.FindChild("StartPointOfPlayer").transform);
+               TurnOnInvectorPlayer(Levels[currentLevel-1].transform.FindChild("StartPointOfPlayer"));
             }
             else
            {
-               TurnOnIntensePlayer(Levels[currentLevel-1].transform.FindChild("StartPointOfPlayer").transform);
+               TurnOnIntensePlayer(Levels[currentLevel-1].transform.FindChild("StartPointOfPlayer"));
 
            }
         }
@@ -525,7 +525,7 @@ public class GamePlay : MonoBehaviour
     /// Runs the method after a delay in scaled time, so a paused game (timeScale 0) holds the call
     /// back.
     /// </summary>
-    System.Collections.IEnumerator wait(System.Func<bool> myMethod, float amount)
+    IEnumerator wait(Func<bool> myMethod, float amount)
     {
         yield return new WaitForSeconds(amount);
         myMethod();
@@ -724,7 +724,7 @@ public class GamePlay : MonoBehaviour
         // active at this point.
         if (gameplay.getInVehicle == null)
         {
-            gameplay.getInVehicle = GameObject.Find("DriveVehicleIntense").gameObject;
+            gameplay.getInVehicle = GameObject.Find("DriveVehicleIntense");
             gameplay.getInVehicle.SetActive(false);
         }
         gameplay.player = gameplay.intensePlayer;
@@ -754,7 +754,7 @@ public class GamePlay : MonoBehaviour
         gameplay.invectorRoot.SetActive(true);
         if (gameplay.getInVehicle == null)
         {
-            gameplay.getInVehicle = GameObject.Find("DriveVehicleInvector").gameObject;
+            gameplay.getInVehicle = GameObject.Find("DriveVehicleInvector");
             gameplay.getInVehicle.SetActive(false);
         }
         gameplay.invectorPlayer.SetActive(true);
@@ -811,7 +811,7 @@ public class GamePlay : MonoBehaviour
     /// </summary>
     public void DeleteMapIcon(GameObject gameObject)
     {
-        bl_MiniMapItem mapItem = gameObject.transform.GetComponent<bl_MiniMapItem>();
+        bl_MiniMapItem mapItem = gameObject.GetComponent<bl_MiniMapItem>();
         if (mapItem && mapItem.Graphic)
             mapItem.Graphic.GetComponent<bl_IconItem>().DestroyIcon(true);
     }
