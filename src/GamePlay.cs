@@ -122,7 +122,7 @@ public class GamePlay : MonoBehaviour
 
         // A cut scene is matched by name: a level object named "Level3" pairs with
         // "Level3CutScene". currentLevel must lie between 1 and Levels.Count, or indexing throws.
-        currentCutScene = CutScenes.Find((X)=> X.name == Levels[currentLevel - 1].name+"CutScene");
+        currentCutScene = CutScenes.Find((cutScene)=> cutScene.name == Levels[currentLevel - 1].name+"CutScene");
 
         if (currentCutScene == null)
         {
@@ -376,7 +376,7 @@ public class GamePlay : MonoBehaviour
                 // After 3 kills the finish point appears 3 seconds later; reaching it wins the
                 // level.
                 if (EnemyKilledCount>=3&&!finishPoint_5_1.activeSelf && !levelcompleted && !coroutineIsRunning)
-                    StartCoroutine(AcitvateFinishPoint(finishPoint_5_1));
+                    StartCoroutine(ActivateFinishPoint(finishPoint_5_1));
                 // FinishPointDestination.reached is static, so it is cleared here to keep it from
                 // firing again.
                 if (FinishPointDestination.reached)
@@ -412,7 +412,7 @@ public class GamePlay : MonoBehaviour
                 break;
             case 9:
                 if (EnemyKilledCount >= 1 && !finishPoint_9_1.activeSelf && !levelcompleted && !coroutineIsRunning)
-                    StartCoroutine(AcitvateFinishPoint(finishPoint_9_1));
+                    StartCoroutine(ActivateFinishPoint(finishPoint_9_1));
                 if (FinishPointDestination.reached)
                 {
                     FinishPointDestination.reached = false;
@@ -453,7 +453,7 @@ public class GamePlay : MonoBehaviour
             case 14:
 
                 if (EnemyKilledCount >= 2 && !finishPoint_14_1.activeSelf && !levelcompleted && !coroutineIsRunning)
-                    StartCoroutine(AcitvateFinishPoint(finishPoint_14_1));
+                    StartCoroutine(ActivateFinishPoint(finishPoint_14_1));
                 if (FinishPointDestination.reached)
                 {
                     FinishPointDestination.reached = false;
@@ -469,7 +469,7 @@ public class GamePlay : MonoBehaviour
 
                 // Level 15 shows its finish point as soon as the driving camera is active.
                 if (driverCamera.GetComponent<VehicleCamera>().isActiveAndEnabled && !finishPoint_15_1.activeSelf && !levelcompleted && !coroutineIsRunning)
-                    StartCoroutine(AcitvateFinishPoint(finishPoint_15_1));
+                    StartCoroutine(ActivateFinishPoint(finishPoint_15_1));
                 if (FinishPointDestination.reached)
                 {
                     FinishPointDestination.reached = false;
@@ -798,20 +798,20 @@ public class GamePlay : MonoBehaviour
         PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins", 0) + amount);
     }
 
-    IEnumerator AcitvateFinishPoint(GameObject gameobject)
+    IEnumerator ActivateFinishPoint(GameObject finishPoint)
     {
         coroutineIsRunning = true;
         yield return new WaitForSeconds(3);
-        gameobject.SetActive(true);
+        finishPoint.SetActive(true);
         coroutineIsRunning = false;
     }
 
     /// <summary>
     /// Removes the minimap icon of a finish point once it has been reached.
     /// </summary>
-    public void DeleteMapIcon(GameObject gameObject)
+    public void DeleteMapIcon(GameObject finishPoint)
     {
-        bl_MiniMapItem mapItem = gameObject.GetComponent<bl_MiniMapItem>();
+        bl_MiniMapItem mapItem = finishPoint.GetComponent<bl_MiniMapItem>();
         if (mapItem && mapItem.Graphic)
             mapItem.Graphic.GetComponent<bl_IconItem>().DestroyIcon(true);
     }

@@ -21,9 +21,9 @@ public class TriggerForPrefabSwitch : MonoBehaviour {
 	}
 
 	void SwitchMale(){
-		var player = Instantiate(invectorCivilianAI);
-		player.transform.position = this.transform.position;
-		player.transform.rotation = this.transform.rotation;
+		var civilian = Instantiate(invectorCivilianAI);
+		civilian.transform.position = this.transform.position;
+		civilian.transform.rotation = this.transform.rotation;
 		// The replaced civilian leaves the manager's count before being destroyed.
 		AIContoller.manager.currentHumans--;
 		Destroy (this.gameObject);
