@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One or more tests for each job of ../shared/JOBS.md, in its order.</summary>
+/// <summary>One or more tests for each job the scripts do.</summary>
 public class JobTests
 {
 	public JobTests()
